@@ -7,8 +7,7 @@ using Volo.Abp.MultiTenancy;
 using Volo.Abp.Uow;
 
 var builder = Host.CreateApplicationBuilder(args);
-builder.Services.AddDbContext<NoticeServiceDbContext>(options =>
-        options.UseSqlite(builder.Configuration.GetConnectionString("NoticeService")))
+builder.Services.AddDbContext<NoticeServiceDbContext>(options => options.UseSqlite(builder.Configuration.GetConnectionString("NoticeService")))
     .AddSingleton<IUnitOfWorkManager, UnitOfWorkManager>()
     .AddSingleton<ICurrentTenant, CurrentTenant>()
     .AddSingleton<ITenantStore, TenantStore>()
