@@ -43,7 +43,7 @@ public class IdentityServiceDatabaseMigrationEventHandler : DatabaseEfCoreMigrat
         try
         {
             // The event's TenantId goes straight to the base migration method.
-            var schemaMigrated = await MigrateDatabaseSchemaAsync(eventData.TenantId).ConfigureAwait(false);
+            await MigrateDatabaseSchemaAsync(eventData.TenantId).ConfigureAwait(false);
         }
         catch (Exception ex)
         {
